@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Linq;
 
 public class PlayerController : MonoBehaviour {
 
@@ -19,5 +20,9 @@ public class PlayerController : MonoBehaviour {
 		if (isPlayerDead)
 			return;
 		transform.position += new Vector3(0, 0, speed * Time.deltaTime);
+		if (!GameObject.FindGameObjectsWithTag("Obstacle").Any(o => Math.Abs(o.transform.position.z - transform.position.z) < 1))
+			return;
+		isPlayerDead = true;
+		GameController.Static.ON_GAME_END();
 	}
 }

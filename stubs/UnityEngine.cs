@@ -66,6 +66,7 @@ public class Transform : Component { public Vector3 position; }
 public class Renderer : Component
 {
 	public Material material;
+	internal bool seen;
 }
 
 public class Camera : Component;
@@ -194,6 +195,13 @@ public static class Engine
 				if (timers.Remove(timer))
 					timer.act();
 			objects.ToList().ForEach(o => Send(o, "Update"));
+			foreach (var renderer in objects.Select(o => o.GetComponent<Renderer>()).Where(r => r))
+			{
+				var behind = objects.All(o => !o.GetComponent<Camera>() || renderer.transform.position.z < o.transform.position.z);
+				if (renderer.seen && behind)
+					Send(renderer.gameObject, "OnBecameInvisible");
+				renderer.seen = !behind;
+			}
 			if (next != null)
 				LoadLevel(next);
 		}

@@ -58,4 +58,21 @@ public class GameTests
 		foreach (var way in objects.Where(o => o.name.Contains("Way")))
 			Assert.Equal(way.name.Contains('1'), GameController.Static.containerTextures.Contains(way.GetComponent<Renderer>().material.mainTexture));
 	}
+
+	[Fact]
+	public void ScoreAndRunEnd()
+	{
+		RequestInterstitial();
+		var shown = interstitialsShown;
+		Play("MainMenu", 9.1f);
+		Assert.Equal(20, InGameUIController.Static.inGameScoreCount);
+		Assert.Equal([70], Z("Obstacle"));
+		Run(10.5f);
+		Assert.Equal((true, true, shown + 1), (PlayerController.isPlayerDead, bannerShown, interstitialsShown));
+		Run(4.5f);
+		GameController.Static.ON_GAME_END();
+		Run(3.5f);
+		Assert.Equal([140, 210], Z("Obstacle"));
+		Assert.Equal((true, true, shown + 1), (bannerShown, interstitialLoaded, interstitialsShown));
+	}
 }
