@@ -154,7 +154,7 @@ public class GameController : MonoBehaviour {
         foreach (var item in st)
         {
             if (item.renderer == null)
-                return;
+                continue;
             if (item.GetComponent<Renderer>().name.Contains("Container"))
             {
                 item.renderer.material.mainTexture =

@@ -27,8 +27,13 @@ public class SpalshScreen : MonoBehaviour
     }
 
 
+    bool isLoadMenu = false;
+
     private void loadMenuLevel()
     {
+        if (isLoadMenu)
+            return;
+        isLoadMenu = true;
         Application.LoadLevelAsync("MainMenu");
     }
 
