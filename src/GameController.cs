@@ -99,7 +99,7 @@ public class GameController : MonoBehaviour {
     void PowerupGenerator() {
         if (PlayerController.isPlayerDead || isGamePaused)
             return;
-        GameObject powerUp = Instantiate(Powerups[UnityEngine.Random.Range(0, Powerups.Length)] ,new Vector3(UnityEngine.Random.Range(-1,1), 1, playerObj.transform.position.z +150) , Quaternion.identity) as GameObject ; 
+        Instantiate(Powerups[UnityEngine.Random.Range(0, Powerups.Length)] ,new Vector3(UnityEngine.Random.Range(-1,1), 1, playerObj.transform.position.z +150) , Quaternion.identity);
     }
 
     void GenerateObscales()
@@ -109,8 +109,8 @@ public class GameController : MonoBehaviour {
 
         // Obstacles step 70 units by spawn count, not by player position. Coins go 160 ahead of
         // the player.
-        GameObject obsc = Instantiate(obscales[UnityEngine.Random.Range(0, obscales.Length)], new Vector3(0, 0, index * 70), Quaternion.identity) as GameObject;
-        GameObject cn = Instantiate(coins[UnityEngine.Random.Range(0, coins.Length)], new Vector3(0, .8f, playerObj.transform.position.z +160), Quaternion.identity) as GameObject;
+        Instantiate(obscales[UnityEngine.Random.Range(0, obscales.Length)], new Vector3(0, 0, index * 70), Quaternion.identity);
+        Instantiate(coins[UnityEngine.Random.Range(0, coins.Length)], new Vector3(0, .8f, playerObj.transform.position.z +160), Quaternion.identity);
         index++;
     }
 
