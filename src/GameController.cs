@@ -150,8 +150,8 @@ public class GameController : MonoBehaviour {
         if (!way.name.Contains("1"))
             return;
         
-        Transform[] st = way.GetComponentsInChildren<Transform>();
-        foreach (var item in st)
+        Transform[] transforms = way.GetComponentsInChildren<Transform>();
+        foreach (var item in transforms)
         {
             if (item.renderer == null)
                 continue;
